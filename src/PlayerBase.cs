@@ -1,6 +1,6 @@
 namespace Player
 {
-    using Player.Helper;
+    using static Player.Helper;
 
     /// <summary>
     /// Contract shared by the player back ends; an audio-only player may leave the video and

@@ -6,7 +6,7 @@ namespace Player.Audio
     using System.Windows.Forms;
 
     using Player.Dialogs;
-    using Player.Helper;
+    using static Player.Helper;
 
     using Un4seen.Bass;
     using Un4seen.Bass.AddOn.Tags;
@@ -113,7 +113,7 @@ namespace Player.Audio
                 // set the file type
                 this._fileType = fileType;
 
-                if (fileType == FileTypeEnum.Audio)
+                if (fileType == FileTypeEnum.LocalAudio)
                 {
                     // Zero means BASS could not open the file; the catch below turns that into the
                     // error dialog.
@@ -166,7 +166,7 @@ namespace Player.Audio
 
                 // Local files fall back to the file name; streams fall back to album, then to the
                 // station name.
-                if (this._fileType == FileTypeEnum.Audio && !CurrentStreamInfo.Instance.IsYoutubeLink)
+                if (this._fileType == FileTypeEnum.LocalAudio && !CurrentStreamInfo.Instance.IsYoutubeLink)
                 {
                     if (CurrentStreamInfo.Instance.Artist != string.Empty)
                     {

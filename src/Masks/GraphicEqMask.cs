@@ -79,9 +79,9 @@ namespace Player.Masks
         {
             try
             {
-                // Only the None and InternetAudioStream types drive the spectrum. Any other type
+                // Only the LocalAudio and InternetAudioStream types drive the spectrum. Any other type
                 // stops the timer and leaves the visualisation unstarted.
-                if (CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.None && CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.InternetAudioStream)
+                if (CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.LocalAudio && CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.InternetAudioStream)
                 {
                     if (updateTimer != null)
                     {

@@ -107,7 +107,7 @@ namespace Player.Audio.Filters
 
         private void OnPlay(object sender, EventArgs e)
         {
-            if (CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.Audio && CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.InternetAudioStream)
+            if (CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.LocalAudio && CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.InternetAudioStream)
             {
                 return;
             }
