@@ -133,15 +133,40 @@ namespace Player.Tests
         }
 
         /// <summary>
-        /// Opens a new main window, as the program does, with no handler of an earlier window left.
+        /// An ICY metadata block: its length in 16 byte units, then the text padded with zeros.
         /// </summary>
-        internal static MainForm ShowMainForm()
+        internal static byte[] Meta(string text)
+        {
+            byte[] block = new byte[1 + ((Encoding.UTF8.GetByteCount(text) + 15) / 16 * 16)];
+            block[0] = (byte)((block.Length - 1) / 16);
+            Encoding.UTF8.GetBytes(text, 0, text.Length, block, 1);
+            return block;
+        }
+
+        /// <summary>
+        /// Drops the handlers of earlier windows: the program has one window, the tests many.
+        /// </summary>
+        internal static void ResetEvents()
         {
             typeof(Events).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>
+        /// Runs a test on a new main window, shown as the program shows it, and closes it after.
+        /// </summary>
+        internal static void WithMainForm(Action<MainForm> test)
+        {
+            ResetEvents();
             MainForm form = new MainForm(string.Empty);
             form.Show();
-            Application.DoEvents();
-            return form;
+            try
+            {
+                test(form);
+            }
+            finally
+            {
+                form.Close();
+            }
         }
 
         internal static void Play(MainForm form, string item)
