@@ -88,8 +88,8 @@ namespace Player.Tests
         }
 
         /// <summary>
-        /// Serves one request on 127.0.0.1 with the given parts of a response, each sent once the
-        /// event before it is set; answers the server's address.
+        /// Serves one request on 127.0.0.1: it sends the response and, once the gate is set, the
+        /// rest. Answers the server's address.
         /// </summary>
         internal static string Serve(byte[] response, WaitHandle gate = null, byte[] rest = null)
         {

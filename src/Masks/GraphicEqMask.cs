@@ -79,8 +79,8 @@ namespace Player.Masks
         {
             try
             {
-                // Only the LocalAudio and InternetAudioStream types drive the spectrum. Any other type
-                // stops the timer and leaves the visualisation unstarted.
+                // Only the LocalAudio and InternetAudioStream types drive the spectrum. Any other
+                // type stops the timer and leaves the visualisation unstarted.
                 if (CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.LocalAudio && CurrentStreamInfo.Instance.CurrentFile != Helper.FileTypeEnum.InternetAudioStream)
                 {
                     if (updateTimer != null)
