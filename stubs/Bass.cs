@@ -581,9 +581,13 @@ namespace Un4seen.Bass
                 open = Channels.Values.ToArray();
             }
 
-            foreach (Channel channel in open.Where(channel => channel.ReachedEnd()))
+            foreach (Channel channel in open)
             {
-                channel.RunSyncs(BASSSync.BASS_SYNC_END);
+                // ReachedEnd also stops the channel, so its END syncs run once.
+                if (channel.ReachedEnd())
+                {
+                    channel.RunSyncs(BASSSync.BASS_SYNC_END);
+                }
             }
         }
     }
