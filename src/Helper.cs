@@ -65,8 +65,8 @@ namespace Player
                     file.Contains("source=youtube"))                
                     return FileTypeEnum.InternetVideoStream;
                               
-                // The appended space means this is never empty, so links without an extension
-                // reach the filter checks and end up Unknown.
+                // The appended space means this is never empty; a link without an extension
+                // matches a space in the audio list below and counts as an audio stream.
                 if (string.IsNullOrEmpty(fileExtensionn))
                     return FileTypeEnum.InternetAudioStream;
 

@@ -211,6 +211,11 @@ namespace Un4seen.Bass
             return false;
         }
 
+        public static bool BASS_RecordFree()
+        {
+            return false;
+        }
+
         public static int BASS_RecordStart(int freq, int chans, BASSFlag flags, RECORDPROC proc, IntPtr user)
         {
             return 0;

@@ -17,6 +17,7 @@ namespace Un4seen.Bass.AddOn.Tags
         public string comment = string.Empty;
         public string genre = string.Empty;
         public string track = string.Empty;
+        public string bpm = string.Empty;
 
         public TAG_INFO(string file)
         {

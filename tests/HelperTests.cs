@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text;
 using Player.Config;
 using Xunit;
@@ -49,6 +50,22 @@ namespace Player.Tests
             Assert.Contains("*.3gp;)|", filter);
             Assert.Contains("|All supported files (*.mp3;", filter);
             Assert.EndsWith("|All files (*.*)|*.*", filter);
+        }
+
+        [Theory]
+        [InlineData("<fileextension><audio><extension><mp3>MP3</mp3></extension></audio><video /></fileextension>", true, "Audio files (*.mp3;)|*.mp3;|Video files ()||All supported files (*.mp3;)|*.mp3;|All files (*.*)|*.*")]
+        [InlineData(null, false, "Audio files ()||Video files ()||All supported files ()||All files (*.*)|*.*")]
+        public void AnEmptyOrMissingSectionOrFileLeavesItsExtensionListEmpty(string xml, bool mp3, string filter)
+        {
+            File.Delete(Paths.UserFolder + "FileExtensions.xml");
+            if (xml != null)
+            {
+                File.WriteAllText(Paths.UserFolder + "FileExtensions.xml", xml);
+            }
+
+            FileExtensions extensions = new FileExtensions();
+            Assert.Equal(mp3, extensions.IsSupported(".mp3"));
+            Assert.Equal(filter, extensions.GetFilter());
         }
 
         [Theory]

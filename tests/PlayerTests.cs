@@ -56,7 +56,7 @@ namespace Player.Tests
         public void AWavPlaysWithItsTagsOrFileNameAsTitleAndShowsItsFormat()
         {
             string tagged = TestMedia.Write("tagged.wav", TestMedia.Wav(3, "INAM", "Song", "IART", "Band", "IPRD", "Album", "ICRD", "1999"));
-            string plain = TestMedia.Write("plain.wav", TestMedia.Wav(1));
+            string plain = TestMedia.Write("plain.wav", TestMedia.Wav(1, "ITRK", "7"));
             TestMedia.WithMainForm(form =>
             {
                 TestMedia.Play(form, tagged);
@@ -68,6 +68,8 @@ namespace Player.Tests
 
                 TestMedia.Play(form, plain);
                 Assert.Equal("plain", form.titleLabel.Text);
+                Assert.Contains("Track: 7", form.infoBox.Text);
+                Assert.Equal(0u, CurrentStreamInfo.Instance.BeatsPerMinute);
             });
         }
 

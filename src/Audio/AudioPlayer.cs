@@ -370,6 +370,7 @@ namespace Player.Audio
             try
             {
                 Bass.BASS_Free();
+                Bass.BASS_RecordFree();
                 Bass.BASS_PluginFree(0);
                 this._bassInit = false;
             }
@@ -661,7 +662,7 @@ namespace Player.Audio
                     CurrentStreamInfo.Instance.Track = Convert.ToUInt32(iTmp);
                 }
 
-                if (int.TryParse(this._tags.track, out iTmp))
+                if (int.TryParse(this._tags.bpm, out iTmp))
                 {
                     CurrentStreamInfo.Instance.BeatsPerMinute = Convert.ToUInt32(iTmp);
                 }

@@ -109,16 +109,15 @@ namespace Player.Config
             this.videoExtensions = String.Empty;
             String output, audio, video, sum, all;
 
-            XmlNode nodes = xmlDocument.SelectSingleNode("fileextension/audio");
-            // Enumerating a null node throws, so an empty or missing audio or video section makes
-            // this fail.
+            // SelectNodes answers an empty list, not null, where the file lacks a section.
+            XmlNodeList nodes = xmlDocument.SelectNodes("fileextension/audio/*");
             foreach (XmlNode node in nodes)
             {
                 audioExtensions = audioExtensions + "*." + node.FirstChild.Name.Replace("xx", String.Empty) + ";";
             }
             audio = "Audio files (" + audioExtensions + ")|" + audioExtensions + "|";
 
-            nodes = xmlDocument.SelectSingleNode("fileextension/video");
+            nodes = xmlDocument.SelectNodes("fileextension/video/*");
             foreach (XmlNode node in nodes)
             {
                 videoExtensions = videoExtensions + "*." + node.FirstChild.Name.Replace("xx", String.Empty) + ";";
@@ -157,13 +156,15 @@ namespace Player.Config
 
         private void BuildExtensionList()
         {
-            XmlNode nodes = xmlDocument.SelectSingleNode("fileextension/audio");
+            this.audioExtensions = String.Empty;
+            this.videoExtensions = String.Empty;
+            XmlNodeList nodes = xmlDocument.SelectNodes("fileextension/audio/*");
             foreach (XmlNode node in nodes)
             {
                 audioExtensions = audioExtensions + "*." + node.FirstChild.Name.Replace("xx", String.Empty) + ";";
             }
 
-            nodes = xmlDocument.SelectSingleNode("fileextension/video");
+            nodes = xmlDocument.SelectNodes("fileextension/video/*");
             foreach (XmlNode node in nodes)
             {
                 videoExtensions = videoExtensions + "*." + node.FirstChild.Name.Replace("xx", String.Empty) + ";";

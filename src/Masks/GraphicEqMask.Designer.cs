@@ -15,6 +15,11 @@ namespace Player.Masks
         {
             if (disposing)
             {
+                // The handlers stay in the Events singleton and the timer ticks on until they are
+                // released here.
+                Player.Events.Instance.Play -= new System.EventHandler(OnPlay);
+                Player.Events.Instance.Stop -= new System.EventHandler(OnStop);
+                updateTimer.Dispose();
                 if (components != null)
                 {
                     components.Dispose();

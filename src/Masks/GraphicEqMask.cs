@@ -67,6 +67,10 @@ namespace Player.Masks
                 else
                 {
                     // When the channel is paused, stopped or stalled, the display is blanked.
+                    if (GraphicEqImage.Image != null)
+                    {
+                        GraphicEqImage.Image.Dispose();
+                    }
                     GraphicEqImage.Image = null;
                 }
             }
@@ -108,6 +112,7 @@ namespace Player.Masks
                 }
                 if (GraphicEqImage.Image != null)
                 {
+                    GraphicEqImage.Image.Dispose();
                     GraphicEqImage.Image = null;
                 }
                 // The timer is stopped first so no tick draws while the visualisation stops.

@@ -151,7 +151,8 @@ namespace Player.Audio.Filters
             p.fCenter = 12000;
             Bass.BASS_FXSetParameters(this.fxEQ[8], p);
 
-            p.fCenter = 15000;
+            // A centre may be at most a third of the sample rate, so 14 kHz suits 44.1 kHz streams.
+            p.fCenter = 14000;
             Bass.BASS_FXSetParameters(this.fxEQ[9], p);
 
             // The new FX start flat, so the stored gains and wet/dry mixes are applied again.
