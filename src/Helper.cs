@@ -38,10 +38,10 @@ namespace Player
 
             // The trailing space lets "Contains" match a whole extension in the space-delimited
             // lists, so ".mp" does not match " .mp3 ".
-            string fileExtensionn = GetFileExtension(file).ToLower()+" ";
+            string fileExtension = GetFileExtension(file).ToLower()+" ";
             // Stored without the dot but with the trailing space, e.g. ".mp3 " becomes "mp3 ".
-            CurrentStreamInfo.Instance.FileExtension = fileExtensionn.Substring(1 );
-            switch (fileExtensionn.Trim())
+            CurrentStreamInfo.Instance.FileExtension = fileExtension.Substring(1 );
+            switch (fileExtension.Trim())
             {
                 // Playlist files count as internet audio whatever their location, because they are
                 // resolved to a stream link.
@@ -67,21 +67,21 @@ namespace Player
                               
                 // The appended space means this is never empty; a link without an extension
                 // matches a space in the audio list below and counts as an audio stream.
-                if (string.IsNullOrEmpty(fileExtensionn))
+                if (string.IsNullOrEmpty(fileExtension))
                     return FileTypeEnum.InternetAudioStream;
 
-                if (filterAudio.Contains(fileExtensionn))
+                if (filterAudio.Contains(fileExtension))
                     return FileTypeEnum.InternetAudioStream;
-                else if (filterVideo.Contains(fileExtensionn))
+                else if (filterVideo.Contains(fileExtension))
                     return FileTypeEnum.InternetVideoStream;
             }
             else
             {
-                if (filterAudio.Contains(fileExtensionn))
+                if (filterAudio.Contains(fileExtension))
                 {
                     return FileTypeEnum.LocalAudio;
                 }
-                else if (filterVideo.Contains(fileExtensionn))
+                else if (filterVideo.Contains(fileExtension))
                 {
                     return FileTypeEnum.LocalVideo;
                 }
@@ -96,12 +96,12 @@ namespace Player
             return System.IO.Path.GetExtension(file);
         }
 
-        public static bool IsSupported(string extenstion)
+        public static bool IsSupported(string extension)
         {
             if (fileExtensions == null)
                 LoadFileExtensions();
 
-            return fileExtensions.IsSupported(extenstion);
+            return fileExtensions.IsSupported(extension);
         }
 
         public static string GetFilterForOpenDialog()
@@ -128,7 +128,7 @@ namespace Player
                 {
                     foreach (XmlNode node in fileExtensions.XmlExtensions)
                     {
-                        string s = node.FirstChild.Name.ToString();
+                        string s = node.FirstChild.Name;
                         string ext = s.Replace("xx", string.Empty);
                         // Builds " .mp3 .wav" style lists; the closing space lets the last entry
                         // match with its trailing space.
@@ -148,7 +148,7 @@ namespace Player
                 {
                     foreach (XmlNode node in fileExtensions.XmlExtensions)
                     {
-                        string s = node.FirstChild.Name.ToString();
+                        string s = node.FirstChild.Name;
                         string ext = s.Replace("xx", string.Empty);
                         filterVideo = filterVideo + " ." + ext;
                     }
@@ -166,7 +166,7 @@ namespace Player
                 {
                     foreach (XmlNode node in fileExtensions.XmlExtensions)
                     {
-                        string s = node.FirstChild.Name.ToString();
+                        string s = node.FirstChild.Name;
                         string ext = s.Replace("xx", string.Empty);
                         protocols = protocols + " ." + ext;
                     }
