@@ -275,9 +275,9 @@ namespace Player.Audio
         {
             // The input runs from -10 to 10, for example -5 gives -0.5, which pans halfway to the
             // left.
-            float fVol = (float)value / 10; // Converting to a float between -1 and 1
+            float fPan = (float)value / 10; // Converting to a float between -1 and 1
 
-            Bass.BASS_ChannelSetAttribute(AudioCommon.Instance.Stream, BASSAttribute.BASS_ATTRIB_PAN, fVol);
+            Bass.BASS_ChannelSetAttribute(AudioCommon.Instance.Stream, BASSAttribute.BASS_ATTRIB_PAN, fPan);
         }
 
         internal override void Seek(int value)
@@ -462,7 +462,7 @@ namespace Player.Audio
                     blnWma = true;
                 }
 
-                long podfilebefore;
+                long fileLength;
 
                 if (!blnWma)
                 {
@@ -471,16 +471,16 @@ namespace Player.Audio
                     // at once.
                     do
                     {
-                        podfilebefore = Bass.BASS_StreamGetFilePosition(AudioCommon.Instance.Stream, BASSStreamFilePosition.BASS_FILEPOS_END);
+                        fileLength = Bass.BASS_StreamGetFilePosition(AudioCommon.Instance.Stream, BASSStreamFilePosition.BASS_FILEPOS_END);
 
-                        if (podfilebefore == -1)
+                        if (fileLength == -1)
                         {
                             break;
                         }
 
                         // Example: 8000 bytes downloaded, 2000 played, length 7000 gives
                         // 6000*100/7000 ≈ 85.7, so the wait ends.
-                        float percentagebeforeplay = ((Bass.BASS_StreamGetFilePosition(AudioCommon.Instance.Stream, BASSStreamFilePosition.BASS_FILEPOS_DOWNLOAD) - Bass.BASS_StreamGetFilePosition(AudioCommon.Instance.Stream, BASSStreamFilePosition.BASS_FILEPOS_CURRENT)) * 100f) / podfilebefore;
+                        float percentagebeforeplay = ((Bass.BASS_StreamGetFilePosition(AudioCommon.Instance.Stream, BASSStreamFilePosition.BASS_FILEPOS_DOWNLOAD) - Bass.BASS_StreamGetFilePosition(AudioCommon.Instance.Stream, BASSStreamFilePosition.BASS_FILEPOS_CURRENT)) * 100f) / fileLength;
                         if (percentagebeforeplay > 75f)
                         {
                             break;
@@ -490,13 +490,13 @@ namespace Player.Audio
                 }
                 else
                 {
-                    long iPcm;
+                    long iBufferFill;
                     // Busy-waits on the WMA buffer fill; only -1 or a value over 75 ends it.
                     do
                     {
-                        iPcm = Bass.BASS_StreamGetFilePosition(AudioCommon.Instance.Stream, BASSStreamFilePosition.BASS_FILEPOS_WMA_BUFFER);
+                        iBufferFill = Bass.BASS_StreamGetFilePosition(AudioCommon.Instance.Stream, BASSStreamFilePosition.BASS_FILEPOS_WMA_BUFFER);
                     }
-                    while (!(iPcm == -1 || iPcm > 75));
+                    while (!(iBufferFill == -1 || iBufferFill > 75));
                 }
 
                 this.ChannelGetTagsICY();
@@ -689,8 +689,8 @@ namespace Player.Audio
                 int iBitrateEst = (int)(((filelen / (125 * this.GetTotalTimeInSeconds())) + 0.5));
 
                 CurrentStreamInfo.Instance.Kbps = iBitrateEst.ToString();
-                int iBitrate = c.freq / 1000;
-                string kHz = iBitrate.ToString() + " KHz";
+                int iFrequency = c.freq / 1000;
+                string kHz = iFrequency.ToString() + " KHz";
 
                 string txtBits = string.Empty;
                 string txtChannels = string.Empty;
