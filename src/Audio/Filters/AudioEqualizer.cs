@@ -54,7 +54,7 @@ namespace Player.Audio.Filters
 
         #region Methods
 
-        internal void SyncronizeAllValues()
+        internal void SynchronizeAllValues()
         {
             int band = 0;
 
@@ -112,10 +112,9 @@ namespace Player.Audio.Filters
                 return;
             }
 
-            BASS_DX8_PARAMEQ p = null;
-            p = new BASS_DX8_PARAMEQ();
+            BASS_DX8_PARAMEQ p = new BASS_DX8_PARAMEQ();
 
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < this.fxEQ.Length; i++)
             {
                 // Priority 0 places the equalizer before chorus (1) and echo (2) in the chain.
                 this.fxEQ[i] = Bass.BASS_ChannelSetFX(AudioCommon.Instance.Stream, BASSFXType.BASS_FX_DX8_PARAMEQ, 0);
@@ -156,7 +155,7 @@ namespace Player.Audio.Filters
             Bass.BASS_FXSetParameters(this.fxEQ[9], p);
 
             // The new FX start flat, so the stored gains and wet/dry mixes are applied again.
-            this.SyncronizeAllValues();
+            this.SynchronizeAllValues();
             this.SetUpFX();
         }
 
