@@ -19,7 +19,7 @@ namespace Player.Audio.Filters
         /// Kept in a field so the delegate handed to BASS stays referenced; a delegate that was
         /// collected while BASS still calls it would crash the callback.
         /// </summary>
-        private DSPPROC myDSPAddr;
+        private DSPPROC myDSPProc;
 
         private int mslength;
         private int deviceLatencyMS;
@@ -33,7 +33,7 @@ namespace Player.Audio.Filters
             Enabled = true;
             // The pointer-based gain routine is the one registered; MyDSPGain does the same
             // scaling by copying through a managed array.
-            myDSPAddr = new DSPPROC(MyDSPGainUnsafe);        //MyDSPGainUnsafe
+            myDSPProc = new DSPPROC(MyDSPGainUnsafe);
         }       
 
         #region Fields
@@ -159,7 +159,7 @@ namespace Player.Audio.Filters
                     ((double)deviceLatencyMS) / 1000.0);
                 // Priority 2 decides where the gain runs in the channel's DSP chain relative to
                 // other DSPs.
-                Bass.BASS_ChannelSetDSP(AudioCommon.Instance.Stream, myDSPAddr, IntPtr.Zero, 2);
+                Bass.BASS_ChannelSetDSP(AudioCommon.Instance.Stream, myDSPProc, IntPtr.Zero, 2);
             }
             catch
             {
