@@ -76,24 +76,21 @@ namespace Player.Config
             {
                 // Returns the matched text and its next sibling's text joined by ";"; a match with
                 // no next sibling throws.
-                String s = xmlExtensions.InnerText + ";" + xmlExtensions.NextSibling.InnerText;
-                return s;
+                return xmlExtensions.InnerText + ";" + xmlExtensions.NextSibling.InnerText;
             }
 
             xmlExtensions = xmlDocument.SelectSingleNode("fileextension/video/extension/" + extension);
 
             if (xmlExtensions != null)
             {
-                String s = xmlExtensions.InnerText + ";" + xmlExtensions.NextSibling.InnerText;
-                return s;
+                return xmlExtensions.InnerText + ";" + xmlExtensions.NextSibling.InnerText;
             }
 
             xmlExtensions = xmlDocument.SelectSingleNode("fileextension/radio/extension/" + extension);
 
             if (xmlExtensions != null)
             {
-                String s = xmlExtensions.InnerText + ";" + xmlExtensions.NextSibling.InnerText;
-                return s;
+                return xmlExtensions.InnerText + ";" + xmlExtensions.NextSibling.InnerText;
             }
 
             return String.Empty;
