@@ -156,7 +156,7 @@ namespace Player.Audio.Filters
                 // deviceLatencyMS is never assigned here, so this stays 0 bytes unless it is set
                 // elsewhere in the class.
                 deviceLatencyBytes = (int)Bass.BASS_ChannelSeconds2Bytes(AudioCommon.Instance.Stream,
-                    ((double)deviceLatencyMS) / 1000.0);
+                    deviceLatencyMS / 1000.0);
                 // Priority 2 decides where the gain runs in the channel's DSP chain relative to
                 // other DSPs.
                 Bass.BASS_ChannelSetDSP(AudioCommon.Instance.Stream, myDSPProc, IntPtr.Zero, 2);
