@@ -30,7 +30,7 @@ namespace Player.Dialogs
         }
 
         #endregion
-        #region Event Handlers'
+        #region Event Handlers
 
         private void PlaybackErrorForm_Load(object sender, EventArgs e)
         {
