@@ -102,23 +102,10 @@ namespace Player.Config
         /// </summary>
         public string GetFilter()
         {
-            this.audioExtensions = String.Empty;
-            this.videoExtensions = String.Empty;
             String output, audio, video, sum, all;
 
-            // SelectNodes answers an empty list, not null, where the file lacks a section.
-            XmlNodeList nodes = xmlDocument.SelectNodes("fileextension/audio/*");
-            foreach (XmlNode node in nodes)
-            {
-                audioExtensions = audioExtensions + "*." + node.FirstChild.Name.Replace("xx", String.Empty) + ";";
-            }
+            BuildExtensionList();
             audio = "Audio files (" + audioExtensions + ")|" + audioExtensions + "|";
-
-            nodes = xmlDocument.SelectNodes("fileextension/video/*");
-            foreach (XmlNode node in nodes)
-            {
-                videoExtensions = videoExtensions + "*." + node.FirstChild.Name.Replace("xx", String.Empty) + ";";
-            }
             video = "Video files (" + videoExtensions + ")|" + videoExtensions + "|";
 
             sum = "All supported files (" + audioExtensions + videoExtensions + ")|" + audioExtensions + videoExtensions + "|"; 
@@ -155,6 +142,7 @@ namespace Player.Config
         {
             this.audioExtensions = String.Empty;
             this.videoExtensions = String.Empty;
+            // SelectNodes answers an empty list, not null, where the file lacks a section.
             XmlNodeList nodes = xmlDocument.SelectNodes("fileextension/audio/*");
             foreach (XmlNode node in nodes)
             {
